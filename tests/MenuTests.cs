@@ -10,7 +10,7 @@ public class MenuTests : GameTest
 {
     static MainMenuButton LevelButton(int gameboard, ParentalLock parentalLock = null, bool locked = false)
     {
-        GameObject button = Obj("Level " + gameboard, 0, 0, Obj("Levels", 0, 0, Obj("Menu")));
+        GameObject button = Obj("Level " + gameboard, 2 * gameboard - 2, 0, Obj("Levels", 0, 0, Obj("Menu")));
         Box(button);
         return Host.Add<MainMenuButton>(button, "gameboard", gameboard, "parentalLock", parentalLock, "locked", locked);
     }
@@ -26,7 +26,7 @@ public class MenuTests : GameTest
     public void TappingAnOpenLevelButtonFadesAndLoadsItsGameboard(int gameboard, string scene)
     {
         StartGame(() => LevelButton(gameboard));
-        Tap(0, 0);
+        Tap(2 * gameboard - 2, 0);
         Host.Run(0.5f);
         Assert.Equal("MainMenu", Scene());
         Host.Run(0.6f);
@@ -42,10 +42,10 @@ public class MenuTests : GameTest
     public void APressThatMovesPastTheWiggleRoomIsNoClick()
     {
         StartGame(() => LevelButton(2));
-        Drag(0, 0, 0.15f, 0, 0.3f, 0);
+        Drag(2, 0, 2.15f, 0, 2.3f, 0);
         Host.Run(1.5f);
         Assert.Equal("MainMenu", Scene());
-        Drag(0, 0, 0.05f, 0);
+        Drag(2, 0, 2.05f, 0);
         Host.Run(1.5f);
         Assert.Equal("GameboardTwo", Scene());
     }
@@ -77,7 +77,7 @@ public class MenuTests : GameTest
             Host.Set(parentalLock, "buttonChecker", checker);
         });
 
-        Tap(0, 0);
+        Tap(8, 0);
         Assert.True(lockUI.activeSelf);
         Assert.False(swipe.enabled);
         Assert.False(button.enabled);
@@ -90,7 +90,7 @@ public class MenuTests : GameTest
         parentalLock.DisplayParentalLock();
         Assert.True(swipe.enabled);
         Assert.True(button.enabled);
-        Tap(0, 0);
+        Tap(8, 0);
         string[] sum = question.text.Split(" + ");
         foreach (char digit in (int.Parse(sum[0]) + int.Parse(sum[1])).ToString())
         {
@@ -152,5 +152,127 @@ public class MenuTests : GameTest
         Host.Frame();
         Host.Frame();
         Assert.Equal("MainMenu", Scene());
+    }
+
+    static PlayAnimationOnAwake ButtonAnimation(MainMenuButton button)
+    {
+        AnimationController controller = Controller(button.gameObject, null, Anim("normal"), Anim("complete"));
+        return Host.Add<PlayAnimationOnAwake>(button.gameObject, "controller", controller, "key", "normal");
+    }
+
+    [Fact]
+    public void LevelButtonsFollowPurchasesAndCompletions()
+    {
+        PlayerPrefs.SetInt("Unlocked8", 1);
+        PlayerPrefs.SetInt("lvl1", 1);
+        PlayerPrefs.SetInt("selectedLvl", 2);
+        MainMenuButton[] buttons = new MainMenuButton[13];
+        List<SpriteRenderer> renderers = new List<SpriteRenderer>();
+        List<PlayAnimationOnAwake> animations = new List<PlayAnimationOnAwake>();
+        GameObject unlocked = null;
+        Sprite completedSprite = new Sprite();
+        StartGame(() =>
+        {
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                buttons[i] = LevelButton(i + 1);
+                renderers.Add(Host.Add<SpriteRenderer>(buttons[i].gameObject));
+                animations.Add(i == 1 ? ButtonAnimation(buttons[i]) : null);
+            }
+            unlocked = Obj("Unlocked by level 2");
+            unlocked.SetActive(false);
+            Host.Add<LvlButtonChecker>(Obj("Checker"), "mainMenuButton", buttons, "playAnimationOnAwake", animations,
+                "spriteInsteadOfAnimations", renderers, "spritesToChangeTo", new List<Sprite> { completedSprite },
+                "spriteRenderersToGrey", renderers, "gameboardNumberToActivate", new List<int> { 1 },
+                "gameboardToActivate", new List<GameObject> { unlocked });
+        });
+        Dependencies.Get<GameboardStatusManager>().SetCompleted(2);
+        Host.Frame();
+
+        Assert.Equal(0, PlayerPrefs.GetInt("lvl12"));
+        Assert.Equal(2, PlayerPrefs.GetInt("lvl13"));
+        Assert.Equal(1, PlayerPrefs.GetInt("lvl2"));
+        Assert.Same(completedSprite, renderers[0].sprite);
+        Assert.Equal("complete", Playing(buttons[1]));
+        Assert.True(unlocked.activeSelf);
+        Assert.Equal(Color.grey, renderers[12].color);
+        Assert.Equal(Color.white, renderers[11].color);
+        Tap(24, 0);
+        Assert.Equal("IAPMenu", Scene());
+    }
+
+    [Fact]
+    public void SpriteAnimationButtonsAndCompletionAnimationsFollowTheSavedLevels()
+    {
+        PlayerPrefs.SetInt("lvlCompleted", 1);
+        PlayerPrefs.SetInt("selectedLvl", 1);
+        PlayerPrefs.SetInt("lvl2", 2);
+        PlayerPrefs.SetInt("lvl3", 1);
+        MainMenuButton[] buttons = new MainMenuButton[2];
+        AnimationController[] controllers = new AnimationController[2];
+        AnimationController afterCompletions = null;
+        SpriteRenderer lockedRenderer = null;
+        StartGame(() =>
+        {
+            List<MainMenuAnimation> animations = new List<MainMenuAnimation>();
+            for (int i = 0; i < 2; i++)
+            {
+                buttons[i] = LevelButton(i + 1);
+                controllers[i] = Controller(buttons[i].gameObject, null, Anim("normal"), Anim("complete"));
+                animations.Add(Host.Add<MainMenuAnimation>(buttons[i].gameObject, "controller", controllers[i], "normalKey", "normal", "completedKey", "complete"));
+            }
+            lockedRenderer = Host.Add<SpriteRenderer>(buttons[1].gameObject);
+            Host.Add<LvlButtonCheckerSpriteAnimations>(Obj("Checker"), "mainMenuButton", new List<MainMenuButton>(buttons),
+                "animations", animations, "spriteRenderers", new List<SpriteRenderer> { null, lockedRenderer });
+            GameObject bear = Obj("Bear");
+            afterCompletions = Controller(bear, null, Anim("dance"));
+            Host.Add<AnimationAfterCompletions>(bear, "controller", afterCompletions, "key", "dance", "numberOfUnlocks", 2);
+        });
+        Host.Frame();
+
+        Assert.Equal(0, PlayerPrefs.GetInt("lvlCompleted"));
+        Assert.Equal(1, PlayerPrefs.GetInt("lvl1"));
+        Assert.Equal("complete", Playing(controllers[0]));
+        Assert.Null(Playing(controllers[1]));
+        Assert.Equal(Color.grey, lockedRenderer.color);
+        Assert.Null(Playing(afterCompletions));
+        afterCompletions.gameObject.SetActive(false);
+        afterCompletions.gameObject.SetActive(true);
+        Assert.Equal("dance", Playing(afterCompletions));
+    }
+
+    [Fact]
+    public void ACompletedGameboardReturnsToTheMenuAndItsButtonShowsIt()
+    {
+        MainMenuButton[] buttons = new MainMenuButton[2];
+        StartGame(() =>
+        {
+            List<PlayAnimationOnAwake> animations = new List<PlayAnimationOnAwake>();
+            for (int i = 0; i < 2; i++)
+            {
+                buttons[i] = LevelButton(i + 1);
+                animations.Add(ButtonAnimation(buttons[i]));
+            }
+            Host.Add<LvlButtonChecker>(Obj("Checker"), "mainMenuButton", buttons, "playAnimationOnAwake", animations);
+        });
+        Host.scenes["GameboardTwo"] = () =>
+        {
+            GameObject board = Obj("Gameboard");
+            AnimationController controller = Controller(board, null, Anim("won", Host.Add<CompleteGameboard>(board)));
+            Host.Add<PlayAnimationOnAwake>(board, "controller", controller, "key", "won");
+        };
+        Host.Frame();
+        Assert.Equal("normal", Playing(buttons[1]));
+
+        Tap(2, 0);
+        Host.Run(1.5f);
+        Assert.Equal("GameboardTwo", Scene());
+        Host.Run(1.5f);
+        Assert.Equal("MainMenu", Scene());
+        Assert.Equal(1, PlayerPrefs.GetInt("lvlCompleted"));
+        Host.Frame();
+        Assert.Equal(1, PlayerPrefs.GetInt("lvl2"));
+        Assert.Equal("complete", Playing(buttons[1]));
+        Assert.Equal("normal", Playing(buttons[0]));
     }
 }
