@@ -253,4 +253,205 @@ public class GameboardTests : GameTest
         Assert.True(cloud == null);
         Assert.Equal("won", Playing(controller));
     }
+
+    [Fact]
+    public void ItemsThrownPastTheBoundsFlyAwayAndTheLastCompletes()
+    {
+        GameObject[] items = new GameObject[2];
+        AnimationController controller = null;
+        Gameboard(() =>
+        {
+            GameObject board = Obj("Board");
+            controller = Controller(board, null, Anim("won"));
+            List<DraggableOutOfBounds> draggables = new List<DraggableOutOfBounds>();
+            for (int i = 0; i < 2; i++)
+            {
+                items[i] = Obj("Item", 0, 2 * i);
+                draggables.Add(Host.Add<DraggableOutOfBounds>(items[i], "tapArea", Box(items[i]), "boundsTopRight", new Vector2(5, 5),
+                    "boundsBottomLeft", new Vector2(-5, -5), "goOutOfScreen", true, "outOfBoundMovementSpeed", 10, "behaviourToDeactivate", items[i].AddComponent<RotateOnAxis>()));
+            }
+            Host.Add<OutOfBoundsGame>(board, "animationController", controller, "completionAnimation", "won", "draggableOutOfBounds", draggables);
+        });
+        Drag(0, 0, 3, 0, 5.5f, 0);
+        Host.Run(1);
+        Assert.True(items[0].transform.position.x > 10);
+        Assert.Null(Playing(controller));
+        Drag(0, 2, 0, -5.5f);
+        Assert.Equal("won", Playing(controller));
+    }
+
+    [Fact]
+    public void ItemsDraggedToTheTargetOverTheirRoundsGoAndTheBearAppears()
+    {
+        GameObject item = null, hat = null, cake = null;
+        AnimationController bear = null;
+        Gameboard(() =>
+        {
+            GameObject board = Obj("Board");
+            hat = Hidden("Hat");
+            cake = Hidden("Cake");
+            bear = Controller(Hidden("Bear"), null, Anim("dance", Host.Add<LTGB3_EnableOnStart>(board, "objectToActivate", hat),
+                Host.Add<LTGB3_EnableOnComplete>(board, "objectToActivate", cake)));
+            item = Obj("Item", -3, 0);
+            Piece(item);
+            LTGB3_DragToFinish dragToFinish = Host.Add<LTGB3_DragToFinish>(item, "target", Obj("Target", 3, 0).transform, "maxDistanceFromTarget", 1, "roundsRequired", 2);
+            Host.Set(dragToFinish, "completionChecker", Host.Add<LTGB3_CompletionChecker>(board, "dragToFinish", new List<LTGB3_DragToFinish> { dragToFinish },
+                "BearController", bear, "key", "dance"));
+        });
+        Drag(-3, 0, 0, 0, 3, 0);
+        Host.Run(0.5f);
+        Assert.True(item != null);
+        Host.Run(0.6f);
+        Assert.True(item == null);
+        Assert.False(bear.gameObject.activeSelf);
+        Host.Run(0.5f);
+        Assert.True(bear.gameObject.activeSelf && hat.activeSelf);
+        Assert.Equal("dance", Playing(bear));
+        Assert.False(cake.activeSelf);
+        Host.Run(1);
+        Assert.True(cake.activeSelf);
+    }
+
+    [Fact]
+    public void TheFerrisWheelStopsWhileADoorIsOpenAndTurnsOnAfterEachRound()
+    {
+        GameObject[] rounds = new GameObject[2], doors = new GameObject[2];
+        RotateOnAxis wheel = null;
+        FindObjectTapGame game = null;
+        AnimationController controller = null;
+        Gameboard(() =>
+        {
+            GameObject board = Obj("Ferris wheel");
+            wheel = Host.Add<RotateOnAxis>(board, "rotationAxis", new Vector3(0, 0, 10));
+            controller = Controller(board, null, Anim("won"));
+            BoxCollider2D[] gondolas = new BoxCollider2D[2];
+            for (int i = 0; i < 2; i++)
+            {
+                rounds[i] = Hidden("Round");
+                gondolas[i] = Box(Obj("Gondola", 2 * i, 0, rounds[i]));
+                doors[i] = Hidden("Door", 0, 0, rounds[i]);
+            }
+            game = Host.Add<FindObjectTapGame>(board, "rounds", rounds, "hiddenObjects", gondolas, "foundObjects", doors, "roundDelay", 1,
+                "animationController", controller, "completionKey", "won");
+            Host.Add<GB10CheckMrBearFound>(rounds[0], "myDoor", doors[0], "audioClip", Asset("creak"), "tapGame", game, "ferrisWheelElements", new[] { wheel });
+        });
+        Host.Frame();
+        Tap(0, 0);
+        Quaternion turned = wheel.transform.rotation;
+        Assert.True(doors[0].activeSelf);
+        Assert.False(wheel.shouldRotate);
+        Assert.True(Sound("creak").isPlaying);
+        Sound("creak").Stop();
+        Host.Run(0.5f);
+        Assert.False(Sound("creak").isPlaying);
+        Assert.Equal(turned, wheel.transform.rotation);
+
+        Host.Run(0.6f);
+        Assert.False(rounds[0].activeSelf);
+        Assert.True(wheel.shouldRotate);
+        Assert.Equal(20, wheel.rotationAxis.z);
+        Assert.Equal(1, game.currentRound);
+        Tap(2, 0);
+        Host.Run(1.1f);
+        Assert.Equal(2, game.currentRound);
+        Assert.Equal("won", Playing(controller));
+        Assert.NotEqual(turned, wheel.transform.rotation);
+    }
+
+    [Fact]
+    public void TappingTheOysterWithThePearlCompletesTheGameboard()
+    {
+        OysterElement[] oysters = new OysterElement[3];
+        AnimationController controller = null;
+        Gameboard(() =>
+        {
+            GameObject board = Obj("Sea");
+            controller = Controller(board, null, Anim("won"));
+            OysterPearlFinder finder = Host.Add<OysterPearlFinder>(board, "oysters", oysters, "pearlAttachment", "pearl", "emptyAttachment", "empty",
+                "animationController", controller, "completeAnimation", "won");
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject oyster = Obj("Oyster", 2 * i, 0);
+                oysters[i] = Host.Add<OysterElement>(oyster, "tapArea", Box(oyster), "tapID", i, "oysterPearlFinder", finder,
+                    "skeletonAnimation", board.GetComponent<SkeletonAnimation>(), "slot", "oyster" + i);
+            }
+        });
+        Host.Frame();
+        int pearl = System.Array.FindIndex(oysters, o => o.SetAttachmentKey == "pearl");
+        int empty = (pearl + 1) % 3;
+        Tap(2 * empty, 0);
+        Assert.Equal("empty", controller.GetComponent<SkeletonAnimation>().Skeleton.Attachments["oyster" + empty]);
+        Assert.Null(Playing(controller));
+        Tap(2 * pearl, 0);
+        Assert.Equal("won", Playing(controller));
+    }
+
+    [Fact]
+    public void JigsawPiecesAreSpawnedAfterTheIntroAndLockOntoTheirTargets()
+    {
+        GameObject spawnPoint = null, piece = null;
+        Gameboard(() =>
+        {
+            GameObject board = Obj("Jigsaw");
+            LocalEvents events = board.AddComponent<LocalEvents>();
+            Host.Add<PlayAnimationOnAwake>(board, "controller", Controller(board, events, Anim("IntroCompleted")), "key", "IntroCompleted");
+            spawnPoint = Hidden("Spawn point", -3, 0);
+            piece = Obj("Piece", 0, -4);
+            JigsawElement element = Host.Add<JigsawElement>(piece, "draggable", Piece(piece), "target", Obj("Target", 3, 0).transform, "maxDistanceFromTarget", 1);
+            Host.Add<ObjectActivator>(board, "ActivateSendEvent", events, "objectsToActivate", new[] { spawnPoint }, "elements", new[] { element });
+        });
+        Host.Run(1.1f);
+        Assert.True(spawnPoint.activeSelf);
+        Assert.Equal(new Vector3(-3, 0, 0), piece.transform.position);
+        Drag(-3, 0, 0, 0);
+        Host.Run(1);
+        Assert.True(piece.transform.position.x < -2.9f);
+        Drag(-3, 0, 0, 0, 2.5f, 0, 0, 0);
+        Host.Run(1);
+        Assert.True(piece.transform.position.x > 2.9f);
+    }
+
+    [Fact]
+    public void TapAndIdleEffects()
+    {
+        SpriteRenderer tinted = null;
+        SkeletonAnimation skeleton = null;
+        GameObject shownOnTap = null, onEnable = null, shownOnEnable = null, onDisable = null, shownOnDisable = null, bee = null;
+        Gameboard(() =>
+        {
+            GameObject flower = Obj("Flower");
+            tinted = Host.Add<SpriteRenderer>(flower);
+            skeleton = Host.Add<SkeletonAnimation>(flower);
+            Host.Add<ColorOnTap>(flower, "tapArea", Box(flower), "sprtRenderer", new[] { tinted }, "skeletons", new[] { skeleton });
+            GameObject button = Obj("Button", 3, 0);
+            shownOnTap = Hidden("Shown on tap");
+            Host.Add<EnableOnTap>(button, "tapArea", Box(button), "objectToActivate", shownOnTap);
+            shownOnEnable = Hidden("Shown on enable");
+            onEnable = Hidden("On enable");
+            Host.Add<EnableOnEnable>(onEnable, "objectToActivate", shownOnEnable, "delay", 1);
+            shownOnDisable = Hidden("Shown on disable");
+            Host.Add<EnableOnDisable>(onDisable = Obj("On disable"), "objectToActivate", shownOnDisable);
+            (bee = Obj("Bee", 5.5f, 0)).AddComponent<BeeMovement>();
+        });
+        Host.Press(At(0, 0));
+        Host.Frame();
+        Assert.Equal(5.45f, bee.transform.position.x, 4);
+        Host.Frame();
+        Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1), tinted.color);
+        Assert.Equal(0.5f, skeleton.Skeleton.r);
+        Host.Release();
+        Host.Frame();
+        Assert.Equal(Color.white, tinted.color);
+        Assert.Equal(1, skeleton.Skeleton.r);
+
+        Tap(3, 0);
+        Assert.True(shownOnTap.activeSelf);
+        onEnable.SetActive(true);
+        Host.Run(0.9f);
+        Assert.False(shownOnEnable.activeSelf);
+        Host.Run(0.2f);
+        Assert.True(shownOnEnable.activeSelf);
+        onDisable.SetActive(false);
+        Assert.True(shownOnDisable.activeSelf);
+    }
 }
