@@ -157,7 +157,7 @@ public class GameboardTests : GameTest
         Assert.True(plank.enabled);
 
         Drag(-4, -3, 0, -3, 3, -3);
-        Assert.Null(Playing(controller));
+        Assert.Equal(-4, dragKey.transform.position.x);
         Drag(0, 3, 1.5f, 3, 3, 3);
         Assert.True(chest.enabled);
         Drag(-4, -3, 0, -3, 3, -3);
@@ -389,26 +389,31 @@ public class GameboardTests : GameTest
     [Fact]
     public void JigsawPiecesAreSpawnedAfterTheIntroAndLockOntoTheirTargets()
     {
-        GameObject spawnPoint = null, piece = null;
+        GameObject[] spawnPoints = new GameObject[2], pieces = new GameObject[2];
         Gameboard(() =>
         {
             GameObject board = Obj("Jigsaw");
             LocalEvents events = board.AddComponent<LocalEvents>();
             Host.Add<PlayAnimationOnAwake>(board, "controller", Controller(board, events, Anim("IntroCompleted")), "key", "IntroCompleted");
-            spawnPoint = Hidden("Spawn point", -3, 0);
-            piece = Obj("Piece", 0, -4);
-            JigsawElement element = Host.Add<JigsawElement>(piece, "draggable", Piece(piece), "target", Obj("Target", 3, 0).transform, "maxDistanceFromTarget", 1);
-            Host.Add<ObjectActivator>(board, "ActivateSendEvent", events, "objectsToActivate", new[] { spawnPoint }, "elements", new[] { element });
+            JigsawElement[] elements = new JigsawElement[2];
+            for (int i = 0; i < 2; i++)
+            {
+                spawnPoints[i] = Hidden("Spawn point", -3, 0);
+                pieces[i] = Obj("Piece", 0, -4);
+                elements[i] = Host.Add<JigsawElement>(pieces[i], "draggable", Piece(pieces[i]), "target", Obj("Target", 3, 0).transform, "maxDistanceFromTarget", 1);
+            }
+            Host.Add<ObjectActivator>(board, "ActivateSendEvent", events, "objectsToActivate", spawnPoints, "elements", elements);
         });
         Host.Run(1.1f);
-        Assert.True(spawnPoint.activeSelf);
-        Assert.Equal(new Vector3(-3, 0, 0), piece.transform.position);
+        Assert.True(spawnPoints[1].activeSelf);
+        Assert.Equal(new Vector3(-3, 0, 0), pieces[1].transform.position);
         Drag(-3, 0, 0, 0);
         Host.Run(1);
-        Assert.True(piece.transform.position.x < -2.9f);
+        Assert.True(pieces[0].transform.position.x < -2.9f);
         Drag(-3, 0, 0, 0, 2.5f, 0, 0, 0);
         Host.Run(1);
-        Assert.True(piece.transform.position.x > 2.9f);
+        Assert.True(pieces[0].transform.position.x > 2.9f);
+        Assert.True(pieces[1].transform.position.x < -2.9f);
     }
 
     [Fact]

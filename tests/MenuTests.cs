@@ -39,13 +39,20 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void APressThatMovesPastTheWiggleRoomIsNoClick()
+    public void APressThatMovesPastTheWiggleRoomIsNoClickButSwipesTheMenu()
     {
-        StartGame(() => LevelButton(2));
-        Drag(2, 0, 2.15f, 0, 2.3f, 0);
+        StartGame(() =>
+        {
+            LevelButton(2);
+            Host.Add<MainMenuCameraSwipe>(Obj("Swipe"), "menuCamera", Camera.main, "maxX", 1);
+        });
+        Drag(2, 0, 1.85f, 0, 1.7f, 0);
         Host.Run(1.5f);
         Assert.Equal("MainMenu", Scene());
-        Drag(2, 0, 2.05f, 0);
+        Assert.Equal(0.3f, Camera.main.transform.position.x, 4);
+        Drag(0, 0, -3, 0);
+        Assert.Equal(1, Camera.main.transform.position.x);
+        Drag(1, 0, 1.05f, 0);
         Host.Run(1.5f);
         Assert.Equal("GameboardTwo", Scene());
     }
