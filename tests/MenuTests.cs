@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Alverix;
+using Soomla.Store;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -170,7 +171,6 @@ public class MenuTests : GameTest
     [Fact]
     public void LevelButtonsFollowPurchasesAndCompletions()
     {
-        PlayerPrefs.SetInt("Unlocked8", 1);
         PlayerPrefs.SetInt("lvl1", 1);
         PlayerPrefs.SetInt("selectedLvl", 2);
         MainMenuButton[] buttons = new MainMenuButton[13];
@@ -180,6 +180,7 @@ public class MenuTests : GameTest
         Sprite completedSprite = new Sprite();
         StartGame(() =>
         {
+            Obj("Soomla").AddComponent<SoomlaInitialize>();
             for (int i = 0; i < buttons.Length; i++)
             {
                 buttons[i] = LevelButton(i + 1);
@@ -194,6 +195,8 @@ public class MenuTests : GameTest
                 "gameboardToActivate", new List<GameObject> { unlocked });
         });
         Dependencies.Get<GameboardStatusManager>().SetCompleted(2);
+        SoomlaStore.Initialize(new StoreAssets());
+        SoomlaStore.CompleteMarketPurchase(StoreAssets.UNLOCK_EIGHT_LEVELS_ID);
         Host.Frame();
 
         Assert.Equal(0, PlayerPrefs.GetInt("lvl12"));
