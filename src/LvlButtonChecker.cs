@@ -73,12 +73,10 @@ public class LvlButtonChecker : MonoBehaviour {
 		}
 		
 
-		//These are used to take the correct index in the spritesToChangeTo and gameboard lists
+		//This is used to take the correct index in the spritesToChangeTo list
 		int c = 0; //for the custom charaters
-		// c counts completed buttons without a PlayAnimationOnAwake, so the sprite lists line up
-		// with those buttons in order.
-		int g = 0; //for the gameboards to activate
-		int h = 0; //For the gameboards to deactivate
+		// c counts the earlier buttons without a PlayAnimationOnAwake, completed or not, so the
+		// sprite lists line up with all those buttons in order.
 
 		//loop through the gameboard buttons
 		for (int i = 0; i < mainMenuButton.Length; i++) {
@@ -91,27 +89,23 @@ public class LvlButtonChecker : MonoBehaviour {
 
 				if(gameboardNumberToActivate.Contains(i))
 				{
-					gameboardToActivate [g].SetActive (true);
-					g++;
+					gameboardToActivate [gameboardNumberToActivate.IndexOf(i)].SetActive (true);
 				}
 				if(gameboardNumberToDeactivate.Contains(i))
 				{
-					gameboardToDeactivate [h].SetActive (false);
-					h++;
+					gameboardToDeactivate [gameboardNumberToDeactivate.IndexOf(i)].SetActive (false);
 				}
 
 
 				// Every button index needs an entry in playAnimationOnAwake, null where sprites
 				// are used instead.
+				c = playAnimationOnAwake.GetRange(0, i).FindAll(p => p == null).Count;
 				if(playAnimationOnAwake[i] != null){
 					//if there is a script for playing animations on awake, then set the object tag to complete so it uses the object with the tag complete instead
 					playAnimationOnAwake[i].setKey("complete");
 
 				}else if(spritesToChangeTo.Count > c && spritesToChangeTo[c] != null){ //if there is not a script, it will instead change the sprite
 					spriteInsteadOfAnimations[c].sprite = spritesToChangeTo[c];
-					c++;
-				}else{ //otherwise just count c up
-					c++;
 				}
 			}
 		}

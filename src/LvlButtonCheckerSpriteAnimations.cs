@@ -38,12 +38,6 @@ public class LvlButtonCheckerSpriteAnimations : MonoBehaviour {
 		}
 
 
-		//These are used to take the correct index in the gameboards list
-		int g = 0; //for the gameboards to activate
-		// g and h advance only when a match is found, so the GameObject lists must follow the
-		// order of the numbers in the matching int lists.
-		int h = 0; //For the gameboards to deactivate
-
 		//loop through the gameboard buttons
 		for (int i = 0; i < mainMenuButton.Count; i++) {
 			// Button i reads key lvl(i+1), so the lists must be ordered by level with button 0 as
@@ -56,13 +50,11 @@ public class LvlButtonCheckerSpriteAnimations : MonoBehaviour {
 				// The number lists hold zero-based button indexes, not level numbers.
 				if(gameboardNumberToActivate.Contains(i))
 				{
-					gameboardToActivate [g].SetActive (true);
-					g++;
+					gameboardToActivate [gameboardNumberToActivate.IndexOf(i)].SetActive (true);
 				}
 				if(gameboardNumberToDeactivate.Contains(i))
 				{
-					gameboardToDeactivate [h].SetActive (false);
-					h++;
+					gameboardToDeactivate [gameboardNumberToDeactivate.IndexOf(i)].SetActive (false);
 				}
 
 

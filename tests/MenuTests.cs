@@ -171,12 +171,12 @@ public class MenuTests : GameTest
     [Fact]
     public void LevelButtonsFollowPurchasesAndCompletions()
     {
-        PlayerPrefs.SetInt("lvl1", 1);
-        PlayerPrefs.SetInt("selectedLvl", 2);
+        PlayerPrefs.SetInt("lvl2", 1);
+        PlayerPrefs.SetInt("selectedLvl", 3);
         MainMenuButton[] buttons = new MainMenuButton[13];
         List<SpriteRenderer> renderers = new List<SpriteRenderer>();
         List<PlayAnimationOnAwake> animations = new List<PlayAnimationOnAwake>();
-        GameObject unlocked = null;
+        GameObject[] objects = null;
         Sprite completedSprite = new Sprite();
         StartGame(() =>
         {
@@ -187,24 +187,27 @@ public class MenuTests : GameTest
                 renderers.Add(Host.Add<SpriteRenderer>(buttons[i].gameObject));
                 animations.Add(i == 1 ? ButtonAnimation(buttons[i]) : null);
             }
-            unlocked = Obj("Unlocked by level 2");
-            unlocked.SetActive(false);
+            objects = new[] { Obj("Shown after 1"), Obj("Shown after 3"), Obj("Hidden after 1"), Obj("Hidden after 3") };
+            objects[0].SetActive(false);
+            objects[1].SetActive(false);
             Host.Add<LvlButtonChecker>(Obj("Checker"), "mainMenuButton", buttons, "playAnimationOnAwake", animations,
-                "spriteInsteadOfAnimations", renderers, "spritesToChangeTo", new List<Sprite> { completedSprite },
-                "spriteRenderersToGrey", renderers, "gameboardNumberToActivate", new List<int> { 1 },
-                "gameboardToActivate", new List<GameObject> { unlocked });
+                "spriteInsteadOfAnimations", renderers.FindAll(r => r != renderers[1]), "spritesToChangeTo", new List<Sprite> { new Sprite(), completedSprite },
+                "spriteRenderersToGrey", renderers, "gameboardNumberToActivate", new List<int> { 0, 2 },
+                "gameboardToActivate", new List<GameObject>(objects[..2]), "gameboardNumberToDeactivate", new List<int> { 0, 2 },
+                "gameboardToDeactivate", new List<GameObject>(objects[2..]));
         });
-        Dependencies.Get<GameboardStatusManager>().SetCompleted(2);
+        Dependencies.Get<GameboardStatusManager>().SetCompleted(3);
         SoomlaStore.Initialize(new StoreAssets());
         SoomlaStore.CompleteMarketPurchase(StoreAssets.UNLOCK_EIGHT_LEVELS_ID);
         Host.Frame();
 
         Assert.Equal(0, PlayerPrefs.GetInt("lvl12"));
         Assert.Equal(2, PlayerPrefs.GetInt("lvl13"));
-        Assert.Equal(1, PlayerPrefs.GetInt("lvl2"));
-        Assert.Same(completedSprite, renderers[0].sprite);
+        Assert.Equal(1, PlayerPrefs.GetInt("lvl3"));
+        Assert.Null(renderers[0].sprite);
+        Assert.Same(completedSprite, renderers[2].sprite);
         Assert.Equal("complete", Playing(buttons[1]));
-        Assert.True(unlocked.activeSelf);
+        Assert.Equal(new[] { false, true, true, false }, System.Array.ConvertAll(objects, o => o.activeSelf));
         Assert.Equal(Color.grey, renderers[12].color);
         Assert.Equal(Color.white, renderers[11].color);
         Tap(24, 0);
@@ -215,13 +218,14 @@ public class MenuTests : GameTest
     public void SpriteAnimationButtonsAndCompletionAnimationsFollowTheSavedLevels()
     {
         PlayerPrefs.SetInt("lvlCompleted", 1);
-        PlayerPrefs.SetInt("selectedLvl", 1);
-        PlayerPrefs.SetInt("lvl2", 2);
+        PlayerPrefs.SetInt("selectedLvl", 2);
+        PlayerPrefs.SetInt("lvl1", 2);
         PlayerPrefs.SetInt("lvl3", 1);
         MainMenuButton[] buttons = new MainMenuButton[2];
         AnimationController[] controllers = new AnimationController[2];
         AnimationController afterCompletions = null;
         SpriteRenderer lockedRenderer = null;
+        GameObject[] objects = null;
         StartGame(() =>
         {
             List<MainMenuAnimation> animations = new List<MainMenuAnimation>();
@@ -231,9 +235,14 @@ public class MenuTests : GameTest
                 controllers[i] = Controller(buttons[i].gameObject, null, Anim("normal"), Anim("complete"));
                 animations.Add(Host.Add<MainMenuAnimation>(buttons[i].gameObject, "controller", controllers[i], "normalKey", "normal", "completedKey", "complete"));
             }
-            lockedRenderer = Host.Add<SpriteRenderer>(buttons[1].gameObject);
+            lockedRenderer = Host.Add<SpriteRenderer>(buttons[0].gameObject);
+            objects = new[] { Obj("Shown after 1"), Obj("Shown after 2"), Obj("Hidden after 1"), Obj("Hidden after 2") };
+            objects[0].SetActive(false);
+            objects[1].SetActive(false);
             Host.Add<LvlButtonCheckerSpriteAnimations>(Obj("Checker"), "mainMenuButton", new List<MainMenuButton>(buttons),
-                "animations", animations, "spriteRenderers", new List<SpriteRenderer> { null, lockedRenderer });
+                "animations", animations, "spriteRenderers", new List<SpriteRenderer> { lockedRenderer, null },
+                "gameboardNumberToActivate", new List<int> { 0, 1 }, "gameboardToActivate", new List<GameObject>(objects[..2]),
+                "gameboardNumberToDeactivate", new List<int> { 0, 1 }, "gameboardToDeactivate", new List<GameObject>(objects[2..]));
             GameObject bear = Obj("Bear");
             afterCompletions = Controller(bear, null, Anim("dance"));
             Host.Add<AnimationAfterCompletions>(bear, "controller", afterCompletions, "key", "dance", "numberOfUnlocks", 2);
@@ -241,9 +250,10 @@ public class MenuTests : GameTest
         Host.Frame();
 
         Assert.Equal(0, PlayerPrefs.GetInt("lvlCompleted"));
-        Assert.Equal(1, PlayerPrefs.GetInt("lvl1"));
-        Assert.Equal("complete", Playing(controllers[0]));
-        Assert.Null(Playing(controllers[1]));
+        Assert.Equal(1, PlayerPrefs.GetInt("lvl2"));
+        Assert.Equal("complete", Playing(controllers[1]));
+        Assert.Null(Playing(controllers[0]));
+        Assert.Equal(new[] { false, true, true, false }, System.Array.ConvertAll(objects, o => o.activeSelf));
         Assert.Equal(Color.grey, lockedRenderer.color);
         Assert.Null(Playing(afterCompletions));
         afterCompletions.gameObject.SetActive(false);
