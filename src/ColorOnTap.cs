@@ -10,7 +10,7 @@ public class ColorOnTap : Tap
 	SkeletonAnimation[] skeletons; 
 	private bool colorChanged;
 	//the base colors for the skeleton and sprite renderers
-	Color[] baseSpriteColors = new Color[30], baseSkeletonColors = new Color[30];
+	Color[] baseSpriteColors, baseSkeletonColors;
 	[SerializeField]//the color to change to on tap. Set in inspector
 	private Color tapColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 	
@@ -30,12 +30,14 @@ public class ColorOnTap : Tap
 	{
 		if (sprtRenderer != null)
 		{
+			baseSpriteColors = new Color[sprtRenderer.Length];
 			for (int i = 0; i < sprtRenderer.Length; i ++)
 				baseSpriteColors [i] = sprtRenderer [i].color;
 		}
 
 		if (skeletons != null) 
 		{
+			baseSkeletonColors = new Color[skeletons.Length];
 			for (int i = 0; i < skeletons.Length; i++)
 				baseSkeletonColors[i] = new Color(skeletons[i].Skeleton.r, skeletons[i].Skeleton.g, 
 					skeletons[i].Skeleton.b, skeletons[i].Skeleton.a);

@@ -68,10 +68,10 @@ public class OrderedDragGame : MonoBehaviour
         // and 3 the accepting ones, so it needs at least four entries.
         spriteRenderers[1].sprite = spritesToChangeTo[3];
         UnityEngine.Debug.Log("GON' WAIT");
+        // The accepting sprites stay for a second before the next item comes.
+        yield return new WaitForSeconds(1);
         UnityEngine.Debug.Log("STAPPED WAITIN'");
         UnityEngine.Debug.Log(CheckIfComplete());
-        // The sprite swap and swap back happen within the same frame, before any yield, so the
-        // accepting sprites only stay visible on the completing step.
         if (!CheckIfComplete())
         {
             // brings the mallet and the head back to defaut sprites (effect on accepting a dragAble done)
@@ -87,8 +87,6 @@ public class OrderedDragGame : MonoBehaviour
             spriteRenderers[1].sprite = spritesToChangeTo[3];
             CompleteGameboard();
         }
-        // The only yield comes after all the work, so everything above runs in the first step once
-        // the coroutine starts.
         yield return new WaitForEndOfFrame();
     }
 

@@ -108,6 +108,7 @@ public class ParentalLock : MonoBehaviour
         else if(onAnswerIncorrect != null)
         {
             UnityEngine.Debug.Log("[ParentalLock] Answer = INCORRECT");
+            onAnswerIncorrect();
         }
         else
         {

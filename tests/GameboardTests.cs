@@ -249,6 +249,7 @@ public class GameboardTests : GameTest
             Assert.Null(Playing(controller));
             Drag(-4, item.transform.position.y, 0, 0, 4, 0);
             Assert.True(item == null);
+            Host.Run(1);
         }
         Assert.True(cloud == null);
         Assert.Equal("won", Playing(controller));
@@ -425,9 +426,12 @@ public class GameboardTests : GameTest
         Gameboard(() =>
         {
             GameObject flower = Obj("Flower");
-            tinted = Host.Add<SpriteRenderer>(flower);
+            SpriteRenderer[] petals = new SpriteRenderer[31];
+            for (int i = 0; i < petals.Length; i++)
+                petals[i] = Host.Add<SpriteRenderer>(Obj("Petal"));
+            tinted = petals[30];
             skeleton = Host.Add<SkeletonAnimation>(flower);
-            Host.Add<ColorOnTap>(flower, "tapArea", Box(flower), "sprtRenderer", new[] { tinted }, "skeletons", new[] { skeleton });
+            Host.Add<ColorOnTap>(flower, "tapArea", Box(flower), "sprtRenderer", petals, "skeletons", new[] { skeleton });
             GameObject button = Obj("Button", 3, 0);
             shownOnTap = Hidden("Shown on tap");
             Host.Add<EnableOnTap>(button, "tapArea", Box(button), "objectToActivate", shownOnTap);

@@ -82,9 +82,8 @@ namespace Utils
 			if (target != null && DistanceUtils.GetDistance2(transform.position, target.position) < maxDistanceFromTarget * maxDistanceFromTarget)
 			{
 				isLocked = true;
-				// The coroutine runs on this item, so destroying it at the end of the frame stops
-				// the coroutine after its first yield.
-				StartCoroutine(orderedDragGame.SwitchSprites(itemNumber));
+				// The coroutine runs on the game, as this item is destroyed at the end of the frame.
+				orderedDragGame.StartCoroutine(orderedDragGame.SwitchSprites(itemNumber));
 				Destroy(gameObject);
 				//play locking sound
 				if (lockSound != null)

@@ -39,6 +39,13 @@ namespace Soomla.Store
 			StoreEvents.OnGoodBalanceChanged += OnBalanceChanged;
 		}
 
+		void OnDestroy()
+		{
+			StoreEvents.OnMarketPurchase -= onMarketPurchase;
+			StoreEvents.OnMarketItemsRefreshFinished -= MarketCallback;
+			StoreEvents.OnGoodBalanceChanged -= OnBalanceChanged;
+		}
+
 		/// <summary>
 		/// Any successful market purchase opens the rate prompt.
 		/// </summary>

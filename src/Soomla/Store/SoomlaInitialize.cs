@@ -14,6 +14,12 @@ namespace Soomla.Store
 			SoomlaStore.Initialize(new StoreAssets());
 		}
 
+		void OnDestroy()
+		{
+			StoreEvents.OnSoomlaStoreInitialized -= OnStoreInitialized;
+			StoreEvents.OnMarketItemsRefreshFinished -= MarketCallback;
+		}
+
 		public void OnStoreInitialized()
 		{
 			// The same PlayerPrefs keys are written here and by InAppStore, so both stay in step.
