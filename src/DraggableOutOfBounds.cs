@@ -61,7 +61,7 @@ public class DraggableOutOfBounds : Draggable
                     isGoingOutOfScreen = true;
                     
                     // This movement is calculated from the main position of the draggable.
-                    movement = Vector3.zero + transform.localPosition;
+                    movement = transform.localPosition;
                     Debug.Log(transform.localPosition);
                     movement.Normalize();
                 }

@@ -105,7 +105,7 @@ namespace Utils
 		{
 			// The threshold is about 0.1 units squared, so the item snaps back no closer than
 			// that. Lerp moves a Speed fraction of the gap each frame.
-			if (DistanceUtils.GetDistance2(transform.position, startPosition) >= 0.010000001f)
+			if (DistanceUtils.GetDistance2(transform.position, startPosition) >= 0.1f * 0.1f)
 			{
 				transform.position = Vector3.Lerp(transform.position, startPosition, draggable.Speed);
 				// A locked item loses dragging only once it has been pulled away from its start.

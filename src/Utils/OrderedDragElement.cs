@@ -102,7 +102,7 @@ namespace Utils
 		protected virtual void ResetBehaviour()
 		{
 			// The item returns to start until it is within roughly 0.1 units.
-			if (DistanceUtils.GetDistance2(transform.position, startPosition) >= 0.010000001f)
+			if (DistanceUtils.GetDistance2(transform.position, startPosition) >= 0.1f * 0.1f)
 			{
 				transform.position = Vector3.Lerp(transform.position, startPosition, draggable.Speed);
 				if (isLocked)
